@@ -1,0 +1,7 @@
+namespace Zalrorel.Client.LoginClient.Authentication
+{
+    public class LogoutResponse
+    {
+        public AuthState AuthState { get; set; }
+    }
+}

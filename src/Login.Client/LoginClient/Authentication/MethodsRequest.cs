@@ -1,0 +1,6 @@
+namespace Zalrorel.Client.LoginClient.Authentication
+{
+    public class MethodsRequest
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Zalrorel.Client.LoginClient
+{
+    public interface IJsonClientFactory
+    {
+        IJsonClient CreateClient();
+    }
+}

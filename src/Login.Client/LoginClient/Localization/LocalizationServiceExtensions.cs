@@ -1,0 +1,148 @@
+using System.Linq;
+using Zalrorel.Client.LoginClient.Authentication;
+
+namespace Zalrorel.Client.LoginClient.Localization
+{
+    public static class LocalizationServiceExtensions
+    {
+        public static string GetString(this ILocalizationService localizationService, string key, string defaultValue = null)
+        {
+            var locale = localizationService?.GetCurrentLocale() ?? "default";
+            var value = localizationService?.GetLocalizedString(key);
+            defaultValue = defaultValue ?? key;
+            return value == null ? defaultValue : value[locale];
+        }
+
+        public static string GetMethodName(this ILocalizationService localizationService, AuthMethod method)
+        {
+            var locale = localizationService?.GetCurrentLocale() ?? "default";
+            var name = localizationService?.GetLocalizedMethod(method)?.DisplayName;
+            return name == null ? method.Id : name[locale];
+        }
+
+        public static string GetMethodImageUri(this ILocalizationService localizationService, AuthMethod method)
+        {
+            var locale = localizationService?.GetCurrentLocale() ?? "default";
+            return localizationService?.GetLocalizedMethod(method)?.ImageUrl?.Uri?[locale];
+        }
+
+        public static string GetMethodTitle(this ILocalizationService localizationService, AuthMethod method)
+        {
+            var locale = localizationService?.GetCurrentLocale() ?? "default";
+            var value = localizationService?.GetLocalizedMethod(method)?.Title;
+            return value == null ? method.Id : value[locale];
+        }
+
+        public static string GetMethodSubTitle(this ILocalizationService localizationService, AuthMethod method)
+        {
+            var locale = localizationService?.GetCurrentLocale() ?? "default";
+            var value = localizationService?.GetLocalizedMethod(method)?.SubTitle;
+            return value == null ? method.Id : value[locale];
+        }
+
+        public static string GetMethodInfoDescription(this ILocalizationService localizationService, AuthMethod method)
+        {
+            var locale = localizationService?.GetCurrentLocale() ?? "default";
+            var value = localizationService?.GetLocalizedMethod(method)?.Info?.Description;
+            return value == null ? method.Id : value[locale];
+        }
+
+        public static string GetMethodInfoUri(this ILocalizationService localizationService, AuthMethod method)
+        {
+            var locale = localizationService?.GetCurrentLocale() ?? "default";
+            var value = localizationService?.GetLocalizedMethod(method)?.Info?.Link?.Uri;
+            return value == null ? method.Id : value[locale];
+        }
+
+        public static string GetMethodInfoUriText(this ILocalizationService localizationService, AuthMethod method)
+        {
+            var locale = localizationService?.GetCurrentLocale() ?? "default";
+            var value = localizationService?.GetLocalizedMethod(method)?.Info?.Link?.Text;
+            return value == null ? method.Id : value[locale];
+        }
+
+        public static LocalizedAttribute GetLocalizedAttribute(this ILocalizationService localizationService, AuthMethod method, string attributeName)
+        {
+            var localizedMethod = localizationService?.GetLocalizedMethod(method);
+
+            return localizedMethod?.Attributes.FirstOrDefault(a => a.Key == attributeName).Value;
+        }
+
+        public static string GetAttributeInputType(this ILocalizationService localizationService, AuthMethod method, AuthAttribute attribute)
+        {
+            var localizedAttribute = localizationService?.GetLocalizedAttribute(method, attribute.Name);
+
+            return localizedAttribute?.InputType;
+        }
+
+        public static string GetAttributeName(this ILocalizationService localizationService, AuthMethod method, AuthAttribute attribute)
+        {
+            var locale = localizationService?.GetCurrentLocale() ?? "default";
+            var value = localizationService?.GetLocalizedAttribute(method, attribute.Name)?.Text;
+            return value == null ? attribute.Name : value[locale];
+        }
+
+        public static string GetAttributePlaceHolder(this ILocalizationService localizationService, AuthMethod method, AuthAttribute attribute)
+        {
+            var locale = localizationService?.GetCurrentLocale() ?? "default";
+            var value = localizationService?.GetLocalizedAttribute(method, attribute.Name)?.PlaceHolder;
+            return value == null ? attribute.Name : value[locale];
+        }
+
+        public static LocalizedString GetLocalizedAuthMethodMessageEx(this ILocalizationService localizationService, AuthMethod method, string messageId)
+        {
+            LocalizedString message = null;
+            if (method != null)
+            {
+                var m = localizationService?.GetLocalizedMethod(method);
+                message = m?.Messages.FirstOrDefault(kvp => kvp.Key == messageId).Value;
+            }
+
+            if (message == null)
+                message = localizationService?.GetLocalizedAuthenticationMessage(messageId);
+
+            return message;
+        }
+
+        public static string GetLocalizedAuthMethodMessage(this ILocalizationService localizationService, AuthMethod method, string messageId)
+        {
+            var locale = localizationService?.GetCurrentLocale() ?? "default";
+            LocalizedString message = localizationService?.GetLocalizedAuthMethodMessageEx(method, messageId);
+
+            return (message == null) ? messageId : message[locale];
+        }
+
+        public static string GetLocalizedAuthMethodMessage(this ILocalizationService localizationService, AuthMethod method, UserMessage message)
+        {
+            string messageId = message?.Message;
+            if (messageId == null)
+                return null;
+
+            if (localizationService == null)
+                return null;
+
+            return localizationService.GetLocalizedAuthMethodMessage(method, messageId);
+        }
+
+        public static string GetMethodButton(this ILocalizationService localizationService, AuthMethod method, string buttonName)
+        {
+            var locale = localizationService?.GetCurrentLocale() ?? "default";
+            var value = localizationService?.
+                GetLocalizedMethod(method)?.
+                Buttons[buttonName];
+            return value?[locale];
+        }
+        public static string GetMethodSubmitButton(this ILocalizationService localizationService, AuthMethod method)
+        {
+            return GetMethodButton(localizationService, method, "submit");
+        }
+        public static string GetMethodCancelButton(this ILocalizationService localizationService, AuthMethod method)
+        {
+            return GetMethodButton(localizationService, method, "cancel");
+        }
+        public static string GetMethodBackButton(this ILocalizationService localizationService, AuthMethod method)
+        {
+            return GetMethodButton(localizationService, method, "back");
+        }
+    }
+}

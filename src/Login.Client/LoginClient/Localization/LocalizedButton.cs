@@ -1,0 +1,9 @@
+namespace Zalrorel.Client.LoginClient.Localization
+{
+    public class LocalizedButton : LocalizedString
+    {
+        public LocalizedButton()
+        {
+        }
+    }
+}
