@@ -40,6 +40,13 @@ namespace Zalrorel.Client.LoginClient.Tests
 
             Assert.Equal("nosuch", french.GetString("nosuch"));
             Assert.Equal("sms", french.GetMethodName(new AuthMethod("sms@default")));
+            Assert.Null(french.GetMethodBackButton(fido2));
+
+            await localStorage.SetItemAsStringAsync("logon-service-current-locale", "de");
+            var untranslated = await factory.GetLocalizationService();
+            Assert.Equal("welcome", untranslated.GetString("welcome"));
+            Assert.Equal("password", untranslated.GetMethodName(password));
+            Assert.Null(untranslated.GetMethodSubmitButton(password));
         }
     }
 }

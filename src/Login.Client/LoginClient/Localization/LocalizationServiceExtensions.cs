@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Zalrorel.Client.LoginClient.Authentication;
 
@@ -10,55 +11,55 @@ namespace Zalrorel.Client.LoginClient.Localization
             var locale = localizationService?.GetCurrentLocale() ?? "default";
             var value = localizationService?.GetLocalizedString(key);
             defaultValue = defaultValue ?? key;
-            return value == null ? defaultValue : value[locale];
+            return value != null && value.TryGetValue(locale, out var text) ? text : defaultValue;
         }
 
         public static string GetMethodName(this ILocalizationService localizationService, AuthMethod method)
         {
             var locale = localizationService?.GetCurrentLocale() ?? "default";
             var name = localizationService?.GetLocalizedMethod(method)?.DisplayName;
-            return name == null ? method.Id : name[locale];
+            return name != null && name.TryGetValue(locale, out var text) ? text : method.Id;
         }
 
         public static string GetMethodImageUri(this ILocalizationService localizationService, AuthMethod method)
         {
             var locale = localizationService?.GetCurrentLocale() ?? "default";
-            return localizationService?.GetLocalizedMethod(method)?.ImageUrl?.Uri?[locale];
+            return localizationService?.GetLocalizedMethod(method)?.ImageUrl?.Uri?.GetValueOrDefault(locale);
         }
 
         public static string GetMethodTitle(this ILocalizationService localizationService, AuthMethod method)
         {
             var locale = localizationService?.GetCurrentLocale() ?? "default";
             var value = localizationService?.GetLocalizedMethod(method)?.Title;
-            return value == null ? method.Id : value[locale];
+            return value != null && value.TryGetValue(locale, out var text) ? text : method.Id;
         }
 
         public static string GetMethodSubTitle(this ILocalizationService localizationService, AuthMethod method)
         {
             var locale = localizationService?.GetCurrentLocale() ?? "default";
             var value = localizationService?.GetLocalizedMethod(method)?.SubTitle;
-            return value == null ? method.Id : value[locale];
+            return value != null && value.TryGetValue(locale, out var text) ? text : method.Id;
         }
 
         public static string GetMethodInfoDescription(this ILocalizationService localizationService, AuthMethod method)
         {
             var locale = localizationService?.GetCurrentLocale() ?? "default";
             var value = localizationService?.GetLocalizedMethod(method)?.Info?.Description;
-            return value == null ? method.Id : value[locale];
+            return value != null && value.TryGetValue(locale, out var text) ? text : method.Id;
         }
 
         public static string GetMethodInfoUri(this ILocalizationService localizationService, AuthMethod method)
         {
             var locale = localizationService?.GetCurrentLocale() ?? "default";
             var value = localizationService?.GetLocalizedMethod(method)?.Info?.Link?.Uri;
-            return value == null ? method.Id : value[locale];
+            return value != null && value.TryGetValue(locale, out var text) ? text : method.Id;
         }
 
         public static string GetMethodInfoUriText(this ILocalizationService localizationService, AuthMethod method)
         {
             var locale = localizationService?.GetCurrentLocale() ?? "default";
             var value = localizationService?.GetLocalizedMethod(method)?.Info?.Link?.Text;
-            return value == null ? method.Id : value[locale];
+            return value != null && value.TryGetValue(locale, out var text) ? text : method.Id;
         }
 
         public static LocalizedAttribute GetLocalizedAttribute(this ILocalizationService localizationService, AuthMethod method, string attributeName)
@@ -79,14 +80,14 @@ namespace Zalrorel.Client.LoginClient.Localization
         {
             var locale = localizationService?.GetCurrentLocale() ?? "default";
             var value = localizationService?.GetLocalizedAttribute(method, attribute.Name)?.Text;
-            return value == null ? attribute.Name : value[locale];
+            return value != null && value.TryGetValue(locale, out var text) ? text : attribute.Name;
         }
 
         public static string GetAttributePlaceHolder(this ILocalizationService localizationService, AuthMethod method, AuthAttribute attribute)
         {
             var locale = localizationService?.GetCurrentLocale() ?? "default";
             var value = localizationService?.GetLocalizedAttribute(method, attribute.Name)?.PlaceHolder;
-            return value == null ? attribute.Name : value[locale];
+            return value != null && value.TryGetValue(locale, out var text) ? text : attribute.Name;
         }
 
         public static LocalizedString GetLocalizedAuthMethodMessageEx(this ILocalizationService localizationService, AuthMethod method, string messageId)
@@ -109,7 +110,7 @@ namespace Zalrorel.Client.LoginClient.Localization
             var locale = localizationService?.GetCurrentLocale() ?? "default";
             LocalizedString message = localizationService?.GetLocalizedAuthMethodMessageEx(method, messageId);
 
-            return (message == null) ? messageId : message[locale];
+            return message != null && message.TryGetValue(locale, out var text) ? text : messageId;
         }
 
         public static string GetLocalizedAuthMethodMessage(this ILocalizationService localizationService, AuthMethod method, UserMessage message)
@@ -129,8 +130,8 @@ namespace Zalrorel.Client.LoginClient.Localization
             var locale = localizationService?.GetCurrentLocale() ?? "default";
             var value = localizationService?.
                 GetLocalizedMethod(method)?.
-                Buttons[buttonName];
-            return value?[locale];
+                Buttons.GetValueOrDefault(buttonName);
+            return value?.GetValueOrDefault(locale);
         }
         public static string GetMethodSubmitButton(this ILocalizationService localizationService, AuthMethod method)
         {
