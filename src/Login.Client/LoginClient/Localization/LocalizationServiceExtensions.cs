@@ -95,8 +95,8 @@ namespace Zalrorel.Client.LoginClient.Localization
             LocalizedString message = null;
             if (method != null)
             {
-                var m = localizationService?.GetLocalizedMethod(method);
-                message = m?.Messages.FirstOrDefault(kvp => kvp.Key == messageId).Value;
+                var localizedMethod = localizationService?.GetLocalizedMethod(method);
+                message = localizedMethod?.Messages.FirstOrDefault(kvp => kvp.Key == messageId).Value;
             }
 
             if (message == null)

@@ -27,10 +27,10 @@ namespace Zalrorel.Client.LoginClient.Localization
             if (_localizationData != null)
                 return _localizationData;
 
-            IJsonClient httpClient = _configuration.JsonClientFactory.CreateClient();
+            IJsonClient jsonClient = _configuration.JsonClientFactory.CreateClient();
             Uri localizationUri = _configuration.BaseUri.AppendPaths("localization", "i18n");
 
-            _localizationData = await httpClient.JsonGet<LocalizationData>(localizationUri);
+            _localizationData = await jsonClient.JsonGet<LocalizationData>(localizationUri);
             return _localizationData;
         }
 
