@@ -18,15 +18,13 @@ namespace Zalrorel.Client.LoginClient
                 return default(TResponse);
             }
             var options = new JsonSerializerOptions { PropertyNameCaseInsensitive = true, };
-            var data = await JsonSerializer.DeserializeAsync<TResponse>(response.Content.ReadAsStream(), options, cancellationToken);
-            return data;
+            return await JsonSerializer.DeserializeAsync<TResponse>(response.Content.ReadAsStream(), options, cancellationToken);
         }
 
         public static async Task<TResponse> JsonGet<TResponse>(this HttpClient httpClient, Uri requestUri)
         {
             var cancellationToken = new CancellationToken();
-            var response = await httpClient.GetFromJsonAsync<TResponse>(requestUri, cancellationToken);
-            return response;
+            return await httpClient.GetFromJsonAsync<TResponse>(requestUri, cancellationToken);
         }
     }
 }
